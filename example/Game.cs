@@ -13,7 +13,9 @@ public class Game {
 
 	// A new run of the program: nothing stored yet, time running, sound on, and the menu loaded.
 	public Game() {
-		scenes = new Dictionary<string, Action> { { "MenuScene", Menu } };
+		scenes = new Dictionary<string, Action> {
+			{ "MenuScene", Menu }, { "CarSelectScene", CarSelect }, { "GameModeScene", GameMode }, { "LoadingScene", Loading }
+		};
 		PlayerPrefs.stored.Clear();
 		Time.timeScale = 1;
 		AudioListener.volume = 1;
@@ -130,9 +132,9 @@ public class Game {
 	}
 
 	// An object with a blank placeholder sprite named after what it shows.
-	private static GameObject Picture(string name, GameObject parent) {
+	private static GameObject Picture(string name, GameObject parent, Sprite sprite = null) {
 		GameObject g = Make(name, parent);
-		g.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+		g.AddComponent<SpriteRenderer>().sprite = sprite ?? new Sprite(name);
 		return g;
 	}
 
@@ -188,5 +190,47 @@ public class Game {
 		music.m1.SetActive(false);
 		music.m2.SetActive(false);
 		music.m3.SetActive(false);
+	}
+
+	private void CarSelect() {
+		MainCamera();
+		CarSelectSceneScript select = Script<CarSelectSceneScript>(true);
+		for (int n = 1; n <= 6; n++) {
+			Sprite[] colours = (Sprite[])typeof(CarSelectSceneScript).GetField("car" + n).GetValue(select);
+			for (int m = 1; m <= 6; m++) {
+				colours[m - 1] = new Sprite("car " + n + " colour " + m);
+			}
+			select.bars[n - 1] = new Sprite("bar of car " + n);
+			if (n > 1) {
+				select.costs[n - 2] = new Sprite("price " + (50000 * n + 50000));
+			}
+		}
+		Panel("carbtm", "c", "c1", "c2", "c3", "c4", "c5");
+		Panel("colors", "1", "2", "3", "4", "5", "6");
+		Panel("choice", "back", "play");
+		select.car = Picture("car", null, select.car1[0]).GetComponent<SpriteRenderer>();
+		select.bar = Picture("bar", null, select.bars[0]).GetComponent<SpriteRenderer>();
+		select.locked = Picture("locked", null);
+		select.cost = Picture("cost", select.locked, select.costs[0]).GetComponent<SpriteRenderer>();
+		select.locked.SetActive(false);
+		select.more = Picture("more", null);
+		select.needDollor = Make("needDollor", select.more).AddComponent<GUIText>();
+		Button("close", select.more);
+		select.more.SetActive(false);
+		select.sure = Picture("sure", null);
+		Button("yes", select.sure);
+		Button("no", select.sure);
+		select.sure.SetActive(false);
+		select.dollors = Make("dollors", null).AddComponent<TextMesh>();
+	}
+
+	private void GameMode() {
+		MainCamera();
+		Script<GameModeScript>(true);
+		Panel("buttons", "1", "2", "back");
+	}
+
+	private void Loading() {
+		Script<LoadingScript>(false);
 	}
 }

@@ -196,6 +196,7 @@ public class CarSelectSceneScript : MonoBehaviour {
 					Allcarsshadesat(hit.collider.name);
 					// Choosing a car moves the highlight back to colour 1.
 					Allcollorsshadesat("1");
+					Slectedcolor=1;
 				}else if (ParentName=="colors"){
 					Allcollorsshadesat(hit.collider.name);
 				}else{

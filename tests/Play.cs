@@ -28,4 +28,12 @@ public class Play {
 	public static bool Shown(string name) {
 		return GameObject.Find(name) != null;
 	}
+
+	public static string SpriteOf(string name) {
+		return GameObject.Find(name).GetComponent<SpriteRenderer>().sprite.name;
+	}
+
+	public static bool Gray(string name) {
+		return GameObject.Find(name).GetComponent<SpriteRenderer>().color.Equals(Color.gray);
+	}
 }
