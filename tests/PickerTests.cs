@@ -56,6 +56,7 @@ public class PickerTests {
 		play.Type("click play", "click 1");
 		Assert.False(GameModeScript.is2way);
 		Assert.Equal("LoadingScene", play.game.scene);
-		Assert.Contains("PlayScene", play.Type("frames 1"));
+		play.Type("frames 1");
+		Assert.Equal("PlayScene", play.game.scene);
 	}
 }

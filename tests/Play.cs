@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +29,19 @@ public class Play {
 
 	public static bool Shown(string name) {
 		return GameObject.Find(name) != null;
+	}
+
+	// A run of the driving scene with car 1 in colour 4, in mode "1" (one-way) or "2" (two-way).
+	public static Play Run(string mode) {
+		return new Play("click Start", "click 4", "click play", "click " + mode, "frames 2");
+	}
+
+	public static List<GameObject> Traffic() {
+		return GameObject.scene.Where(g => g.tag == "TraficCArs").ToList();
+	}
+
+	public static string TextOf(string name) {
+		return GameObject.Find(name).GetComponent<TextMesh>().text;
 	}
 
 	public static string SpriteOf(string name) {
