@@ -82,7 +82,7 @@ public class Game {
 	private void Load(string level) {
 		Application.levelToLoad = null;
 		if (!scenes.ContainsKey(level)) {
-			Console.WriteLine(level + " is not built yet");
+			Console.WriteLine("there is no scene named " + level);
 			return;
 		}
 		GameObject.scene.Clear();

@@ -13,6 +13,7 @@ public class MenuTests {
 		Assert.False(Play.Shown("Start"));
 		play.Type("click close");
 		Assert.False(Play.Shown("close"));
+		Assert.Contains("nothing to click named music", play.Type("click music"));
 		output = play.Type("click Start");
 		Assert.Contains("ad requested", output);
 		Assert.Contains("CarSelectScene", output);
