@@ -86,8 +86,8 @@ public class failed1 : MonoBehaviour {
 				
 			}
 						if (Input.GetMouseButtonDown (0)) {
-				// "break" is never tinted on press.
-				if(hit.collider.name != "break"){
+				// "break" is never tinted on press, nor a collider without a sprite, such as the road.
+				if(hit.collider.name != "break" && hit.collider.GetComponent<SpriteRenderer>() != null){
 					ButtonSelector(hit.collider.name,true);
 
 				}
@@ -136,8 +136,9 @@ public class failed1 : MonoBehaviour {
 		      
 		
 		print (other.collider.tag);
-		if (other.collider.tag == "TraficCArs" || other.collider.tag == "WheelRR" ) {
-			// The first child is detached under the parent before the crash sequence starts.
+		if (!iscrash && (other.collider.tag == "TraficCArs" || other.collider.tag == "WheelRR" )) {
+			// On the first crash only, the first child is detached under the parent before the crash
+			// sequence starts.
 			GameObject wh = transform.GetChild(0).gameObject;
 			wheel.SetActive(false);
 			wh.transform.parent = parent;
