@@ -25,10 +25,10 @@ public class failed1 : MonoBehaviour {
 	private Ray ray;
 	private RaycastHit hit;
 	private bool iscrash;
-	private int i;
+	private int crashFrames;
 	private float distance;
 	private bool iscalculate;
-	private int j;
+	private int resultFrames;
 	private bool istranslate;
 	// Use this for initialization
 	void Start () {
@@ -96,34 +96,32 @@ public class failed1 : MonoBehaviour {
 		// Counts frames after a crash: the Rigidbody is removed on frame 8 and the result screen
 		// opens on frame 15. Update keeps running after Time.timeScale is set to 0.
 		if (iscrash) {
-			i++;
+			crashFrames++;
 			
-			if(i==8){
+			if(crashFrames==8){
 				Destroy(transform.gameObject.GetComponent<Rigidbody>());}
-			if(i==15){
+			if(crashFrames==15){
 				onfailed();}}
 		// Distance is measured from z = 84. For example, z = 1334.7 gives 1250, shown as "1.25",
 		// and earns 125 coins (1250 / 10).
 		distance = transform.localPosition.z - 84;
-		int temp = (int)distance;
-		float temp2 = (float)temp;
-		temp2 = temp2/1000.0f;
-		distancetext.text = temp2.ToString();
-		distancedollor = temp / 10;
+		int wholeDistance = (int)distance;
+		float shownDistance = wholeDistance/1000.0f;
+		distancetext.text = shownDistance.ToString();
+		distancedollor = wholeDistance / 10;
 		if (iscalculate) {
-			j++;
-			if(j==20){
+			resultFrames++;
+			if(resultFrames==20){
 				istranslate = true;}
 			
 			// On the 30th frame after onfailed, the coins are added to the saved "dollors" total,
 			// once.
-			if (j == 30) {
-				int n = PlayerprefDollor + gamedollors;
+			if (resultFrames == 30) {
+				int newTotal = PlayerprefDollor + gamedollors;
 			adddollor.gameObject.SetActive(true);
-				string k ="+" + gamedollors;
-				adddollortext.text = k;
-				Dollorstext.text = n.ToString();
-				PlayerPrefs.SetInt("dollors",n);
+				adddollortext.text = "+" + gamedollors;
+				Dollorstext.text = newTotal.ToString();
+				PlayerPrefs.SetInt("dollors",newTotal);
 			}}
 		if (istranslate) {
 			// Moves the same amount per frame, not per second, so it still moves while time is
@@ -139,9 +137,9 @@ public class failed1 : MonoBehaviour {
 		if (!iscrash && (other.collider.tag == "TraficCArs" || other.collider.tag == "WheelRR" )) {
 			// On the first crash only, the first child is detached under the parent before the crash
 			// sequence starts.
-			GameObject wh = transform.GetChild(0).gameObject;
+			Transform firstChild = transform.GetChild(0);
 			wheel.SetActive(false);
-			wh.transform.parent = parent;
+			firstChild.parent = parent;
 			
 			iscrash = true;
 		}
