@@ -13,7 +13,7 @@ public class PathIncreaserScript : MonoBehaviour {
 	private float x;
 	private float y;
 	private float z;
-	private int i;
+	private int framesSinceSpawn;
 	private bool isincrease=true;
 	void Start () {
 		x=151.3691f;
@@ -25,9 +25,9 @@ public class PathIncreaserScript : MonoBehaviour {
 		// After a spawn, further triggers are ignored for 100 frames, so one pass through
 		// "pathIncreaser" adds only one piece.
 		if(!isincrease){
-			i++;
-			if(i==100){
-				i=0;
+			framesSinceSpawn++;
+			if(framesSinceSpawn==100){
+				framesSinceSpawn=0;
 				isincrease=true;
 			}
 		}
@@ -39,7 +39,7 @@ public class PathIncreaserScript : MonoBehaviour {
 			// Pieces are placed 3000 units apart in z at a fixed x, so the first one lands at z
 			// 3000.
 			z=z+3000.0f;
-			Vector3 position= new Vector3(x, y, z);;
+			Vector3 position= new Vector3(x, y, z);
 			GameObject obj= Instantiate (pathprefab, position, Quaternion.identity) as GameObject;
 			if(istwo){
 				two=obj;

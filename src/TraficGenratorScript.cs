@@ -19,7 +19,7 @@ public class TraficGenratorScript : MonoBehaviour {
 	private float z=600;
 	private int delay;
 	private bool iscreate;
-	private int i;
+	private int framesSinceSpawn;
 	/// <summary>
 	/// Lane x positions. In two-way mode the last two lanes, 160 and 165, carry oncoming traffic.
 	/// </summary>
@@ -37,9 +37,9 @@ public class TraficGenratorScript : MonoBehaviour {
 			setX ();
 			setDelay ();
 		}
-		i++;
-		if (i == delay) {
-			i=0;
+		framesSinceSpawn++;
+		if (framesSinceSpawn == delay) {
+			framesSinceSpawn=0;
 			iscreate=false;
 			Vector3 pos= new Vector3(x,y,this.transform.position.z+z);
 			GameObject obj=Instantiate (vhecal, pos, Quaternion.identity) as GameObject;
@@ -56,8 +56,8 @@ public class TraficGenratorScript : MonoBehaviour {
 	void setX(){
 		// With int arguments, Random.Range excludes the upper bound, so each of the four lanes has
 		// an equal chance; the same holds for vehicles 0 to 7 and delays 0 to 3.
-		int a=Random.Range(0,4);
-		switch (a) {
+		int lane=Random.Range(0,4);
+		switch (lane) {
 		case 0:
 			x=xrange[0];
 			break;
@@ -73,8 +73,8 @@ public class TraficGenratorScript : MonoBehaviour {
 		}
 	}
 	void setVehical(){
-		int a=Random.Range(0,8);
-		switch (a) {
+		int vehicle=Random.Range(0,8);
+		switch (vehicle) {
 		case 0:
 			vhecal=car1Prefab;
 			break;
@@ -102,8 +102,8 @@ public class TraficGenratorScript : MonoBehaviour {
 		}
 	}
 	void setDelay(){
-		int a=Random.Range (0, 4);
-		switch (a) {
+		int delayIndex=Random.Range (0, 4);
+		switch (delayIndex) {
 		case 0:
 			delay=delayRange[0];
 			break;
