@@ -381,11 +381,11 @@ public class CarSelectSceneScript : MonoBehaviour {
 	}
 
 	// Button Selector
-	private void ButtonSelector(string go,bool a){
+	private void ButtonSelector(string buttonName,bool pressed){
 		// true tints the button gray and false restores white. GameObject.Find only finds active
 		// objects, so the named button must be active and have a SpriteRenderer.
-		SpriteRenderer button =GameObject.Find(go).GetComponent<SpriteRenderer>();
-		if (a){
+		SpriteRenderer button =GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+		if (pressed){
 			button.color=Color.gray;
 		}else{
 			button.color=Color.white;

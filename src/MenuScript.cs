@@ -56,9 +56,9 @@ public class MenuScript : MonoBehaviour {
 		}
 	}
 	// Button Selector
-	private void ButtonSelector(string go,bool a){
-		SpriteRenderer button =GameObject.Find(go).GetComponent<SpriteRenderer>();
-		if (a){
+	private void ButtonSelector(string buttonName,bool pressed){
+		SpriteRenderer button =GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+		if (pressed){
 			button.color=Color.gray;
 		}else{
 			button.color=Color.white;

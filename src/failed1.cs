@@ -187,9 +187,9 @@ public class failed1 : MonoBehaviour {
 		buttons.SetActive (true);
 	}
 	
-	void ButtonSelector(string go,bool a){
-		SpriteRenderer rend = GameObject.Find(go).GetComponent<SpriteRenderer>();
-		if (a) {
+	void ButtonSelector(string buttonName,bool pressed){
+		SpriteRenderer rend = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+		if (pressed) {
 						rend.color = Color.gray;
 				} else {
 			rend.color = Color.white;
