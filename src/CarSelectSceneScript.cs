@@ -395,14 +395,14 @@ public class CarSelectSceneScript : MonoBehaviour {
 	/// <summary>
 	/// Car buttons are shaded all gray, with only the chosen one white.
 	/// </summary>
-	private void Allcarsshadesat(string car){
+	private void Allcarsshadesat(string carButton){
 		ButtonSelector ("c", true);
 		ButtonSelector ("c1", true);
 		ButtonSelector ("c2", true);
 		ButtonSelector ("c3", true);
 		ButtonSelector ("c4", true);
 		ButtonSelector ("c5", true);
-		ButtonSelector (car, false);
+		ButtonSelector (carButton, false);
 	}
 
 	/// <summary>

@@ -12,14 +12,14 @@ public class SelectplaycarScript : MonoBehaviour {
 	public GameObject[] car5=new GameObject[6];
 	public GameObject[] car6=new GameObject[6];
 	public static Transform car;
-	private int c;
-	private int co;
+	private int carNumber;
+	private int colorNumber;
 	/// <summary>
 	/// Copies the statics once, so later changes to them do not affect this scene.
 	/// </summary>
 	void Start () {
-		c=CarSelectSceneScript.slectedcar;
-		co=CarSelectSceneScript.Slectedcolor;
+		carNumber=CarSelectSceneScript.slectedcar;
+		colorNumber=CarSelectSceneScript.Slectedcolor;
 	}
 
 	/// <summary>
@@ -28,11 +28,11 @@ public class SelectplaycarScript : MonoBehaviour {
 	/// previous value, even one left over from an earlier scene.
 	/// </summary>
 	void Update () {
-		switch(c){
+		switch(carNumber){
 		case 1:
 			// The array index is the colour minus 1, matching the sprite layout on the select
 			// screen. For example, car 2 with colour 5 activates car2[4].
-			switch(co){
+			switch(colorNumber){
 			case 1:
 				car1[0].SetActive(true);
 				car=car1[0].transform;
@@ -62,7 +62,7 @@ public class SelectplaycarScript : MonoBehaviour {
 			}
 			break;
 		case 2:
-			switch(co){
+			switch(colorNumber){
 			case 1:
 				car=car2[0].transform;
 				car2[0].SetActive(true);
@@ -90,7 +90,7 @@ public class SelectplaycarScript : MonoBehaviour {
 			}
 			break;
 		case 3:
-			switch(co){
+			switch(colorNumber){
 			case 1:
 				car=car3[0].transform;
 				car3[0].SetActive(true);
@@ -118,7 +118,7 @@ public class SelectplaycarScript : MonoBehaviour {
 			}
 			break;
 		case 4:
-			switch(co){
+			switch(colorNumber){
 			case 1:
 				car=car4[0].transform;
 				car4[0].SetActive(true);
@@ -146,7 +146,7 @@ public class SelectplaycarScript : MonoBehaviour {
 			}
 			break;
 		case 5:
-			switch(co){
+			switch(colorNumber){
 			case 1:
 				car=car5[0].transform;
 				car5[0].SetActive(true);
@@ -174,7 +174,7 @@ public class SelectplaycarScript : MonoBehaviour {
 			}
 			break;
 		case 6:
-			switch(co){
+			switch(colorNumber){
 			case 1:
 				car=car6[0].transform;
 				car6[0].SetActive(true);
